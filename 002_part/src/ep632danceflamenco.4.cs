@@ -2,13 +2,8 @@ using System;
 using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
-[Serializable]
-public class ep632danceflamenco : UnityEngine.MonoBehaviour
+public partial class ep632danceflamenco : UnityEngine.MonoBehaviour
 {
-	public UnityEngine.TextAsset breakextractiontext;
-
-	public int[] dancesequence;
-
 	public void printtest()
 	{
 		string message = default(string);

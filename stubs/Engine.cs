@@ -107,9 +107,12 @@ namespace UnityEngine
             if (c is MonoBehaviour) Frames.scripts.Add((MonoBehaviour)c);
         }
 
+        /// <summary>As the editor does, an unassigned public array field starts empty.</summary>
         public T AddComponent<T>() where T : Component, new()
         {
             var c = new T();
+            foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public))
+                if (f.FieldType.IsArray && f.GetValue(c) == null) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
             Attach(c);
             return c;
         }

@@ -1732,11 +1732,8 @@ public class levelscript2 : MonoBehaviour
 		strtrot = detail.rotation;
 
 		idcubestrot = idcube.rotation;
-		// These locals hide the fields of the same name, so the fields are not set here.
-		Quaternion idcubestrotGL;
-		Quaternion idcubestrotDET;
-		idcubestrotGL = idcubeGL.rotation;
-		idcubestrotDET = idcubeDET.rotation;
+		idcubesrotGL = idcubeGL.rotation;
+		idcubesrotDET = idcubeDET.rotation;
 
 
 		crossingsis = new int[crossings.Length];

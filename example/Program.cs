@@ -16,8 +16,9 @@ public static class Program
         switch (args.Length > 0 ? args[0] : "")
         {
             case "level": RunLevel((int)Arg(args, 1, 1), Arg(args, 2, 0)); return 0;
+            case "dance": RunDance((int)Arg(args, 1, -1)); return 0;
             default:
-                Console.Error.WriteLine("usage: example level [RandomSequenceID] [seconds]");
+                Console.Error.WriteLine("usage: example level [RandomSequenceID] [seconds] | dance [tap]");
                 return 2;
         }
     }
@@ -49,5 +50,22 @@ public static class Program
             Console.WriteLine(" | flake0 " + L.flakes.snezhinki[0].position + " | FPSpos " + L.writer.FPSpos + " | EnteringVal " + L.pusher.EnteringVal);
         }
         if (Application.requestedLevel >= 0) Console.WriteLine("level requested: " + Application.requestedLevel);
+    }
+
+    static void RunDance(int tap)
+    {
+        ep632danceflamenco d = Scenes.BuildDance(tap);
+        if (tap >= 0)
+        {
+            Frames.Step();
+            foreach (Transform joint in new[] { d.head, d.neck, d.upperbody, d.lowerbody, d.hand0l, d.hand0r, d.hand1l, d.hand1r, d.hand2l, d.hand2r, d.foot0l, d.foot0r, d.foot1l, d.foot1r, d.foot2l, d.foot2r })
+                Console.WriteLine(joint.name + " rotation " + joint.rotation);
+            return;
+        }
+        for (int n = 0; n < 24; n++)
+        {
+            Frames.Run(0.25f);
+            Console.WriteLine("t=" + Frames.time.ToString("F2") + "s head rotation " + d.head.rotation + ", lowerbody2 local z " + d.lowerbody2.localPosition.z.ToString("F3"));
+        }
     }
 }

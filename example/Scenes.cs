@@ -104,3 +104,26 @@ public static partial class Scenes
         return a;
     }
 }
+
+public static partial class Scenes
+{
+    /// <summary>
+    /// Scene `dance`: one alien alone, printing its poses and sequence. With a tap (0 or more) it does
+    /// not perform and shows that pose once; its pose tables are then the Inspector's, those prepare writes.
+    /// </summary>
+    public static ep632danceflamenco BuildDance(int tap)
+    {
+        Frames.Reset();
+        var d = (ep632danceflamenco)Alien("alien", 0, 0, 0).GetComponent(typeof(ep632danceflamenco));
+        d.doprintall = true;
+        d.doprintdancesequence = true;
+        d.breakextractiontext = new TextAsset { text = "#\r\n#" };
+        if (tap >= 0)
+        {
+            d.doperform = false;
+            d.tap = tap;
+            d.prepare();
+        }
+        return d;
+    }
+}

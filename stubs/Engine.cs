@@ -25,6 +25,7 @@ namespace UnityEngine
             foreach (object clone in map.Values)
                 if (clone is Component && !(clone is Transform)) Remap((Component)clone, map);
             copy.name = source.name + "(Clone)";
+            foreach (Component c in copy.components) c.name = copy.name;
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             return (Object)map[original];

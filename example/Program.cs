@@ -17,8 +17,10 @@ public static class Program
         {
             case "level": RunLevel((int)Arg(args, 1, 1), Arg(args, 2, 0)); return 0;
             case "dance": RunDance((int)Arg(args, 1, -1)); return 0;
+            case "menu": RunMenu(Arg(args, 1, 0), Arg(args, 2, 0), args.Length > 3 && args[3] == "hold"); return 0;
+            case "mission": RunMission(Arg(args, 1, 0), Arg(args, 2, 0), args.Length > 3 && args[3] == "quit"); return 0;
             default:
-                Console.Error.WriteLine("usage: example level [RandomSequenceID] [seconds] | dance [tap]");
+                Console.Error.WriteLine("usage: example level [RandomSequenceID] [seconds] | dance [tap] | menu [mouseX mouseY] [hold] | mission [mouseX mouseY] [quit]");
                 return 2;
         }
     }
@@ -67,5 +69,34 @@ public static class Program
             Frames.Run(0.25f);
             Console.WriteLine("t=" + Frames.time.ToString("F2") + "s head rotation " + d.head.rotation + ", lowerbody2 local z " + d.lowerbody2.localPosition.z.ToString("F3"));
         }
+    }
+
+    static void Requested()
+    {
+        if (Application.requestedLevel >= 0) Console.WriteLine("level requested: " + Application.requestedLevel);
+        else if (Application.quitRequested) Console.WriteLine("quit requested");
+        else Console.WriteLine("nothing requested");
+    }
+
+    static void RunMenu(float x, float y, bool hold)
+    {
+        ep1301_609menu_2 m = Scenes.BuildMenu();
+        Input.mousePosition = new Vector3(x, y, 0);
+        if (hold) Input.held.Add(KeyCode.Mouse0);
+        Frames.Step();
+        Console.WriteLine("menu x scale " + m.menu.localScale.x.ToString("F4"));
+        for (int n = 0; n < m.cardssl.Length; n++)
+            Console.WriteLine(m.cardssl[n].name + " at " + m.cardssl[n].position + ", screen centre " + m.cardsmxy[n]);
+        while (Frames.time < 3 && Application.requestedLevel < 0) Frames.Step();
+        Console.WriteLine("card selected: " + m.turncardno);
+        Requested();
+    }
+
+    static void RunMission(float x, float y, bool quit)
+    {
+        ep1301_609mission_2 m = Scenes.BuildMission(quit);
+        Scenes.MoveAndClick(x, y);
+        Console.WriteLine("nextsignon " + m.nextsignon);
+        Requested();
     }
 }

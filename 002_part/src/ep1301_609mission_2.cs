@@ -138,6 +138,7 @@ public class ep1301_609mission_2 : MonoBehaviour {
 	}
 	
 	public IEnumerator nextsignservice() {
+		while(true) {
 		// Scaling to 0..1000 keeps the nextsign corners independent of the screen size.
 		// nextsign[0] is the lower corner and nextsign[1] the upper one, and both edges are
 		// excluded.
@@ -146,6 +147,7 @@ public class ep1301_609mission_2 : MonoBehaviour {
 		nextsignon=(mousepos2.x < nextsign[1].x && mousepos2.y < nextsign[1].y &&
 					mousepos2.x > nextsign[0].x && mousepos2.y > nextsign[0].y);
 		yield return new WaitForSeconds(sc3dt);
+		}
 	}
 	
 	public void Start() {

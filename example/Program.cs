@@ -19,8 +19,10 @@ public static class Program
             case "dance": RunDance((int)Arg(args, 1, -1)); return 0;
             case "menu": RunMenu(Arg(args, 1, 0), Arg(args, 2, 0), args.Length > 3 && args[3] == "hold"); return 0;
             case "mission": RunMission(Arg(args, 1, 0), Arg(args, 2, 0), args.Length > 3 && args[3] == "quit"); return 0;
+            case "oldlevel": RunOldLevel(); return 0;
+            case "runbat": RunRunBat(); return 0;
             default:
-                Console.Error.WriteLine("usage: example level [RandomSequenceID] [seconds] | dance [tap] | menu [mouseX mouseY] [hold] | mission [mouseX mouseY] [quit]");
+                Console.Error.WriteLine("usage: example level [RandomSequenceID] [seconds] | dance [tap] | menu [mouseX mouseY] [hold] | mission [mouseX mouseY] [quit] | oldlevel | runbat");
                 return 2;
         }
     }
@@ -98,5 +100,31 @@ public static class Program
         Scenes.MoveAndClick(x, y);
         Console.WriteLine("nextsignon " + m.nextsignon);
         Requested();
+    }
+
+    static void RunOldLevel()
+    {
+        OldLevel o = Scenes.BuildOldLevel();
+        levelscript ls = o.level;
+        Transform stairwell0 = ls.stairwell[0];
+        Console.WriteLine("stairwell 0 before at " + stairwell0.position);
+        for (int k = 0; stairwell0.Find("center00" + k) != null; k++)
+            Console.WriteLine("centre " + k + " height " + stairwell0.Find("center00" + k).position.y);
+        Frames.Step();
+        Console.WriteLine("ship levels: low " + ls.shipmin.y + ", middle " + ls.shipcm.y + ", high " + ls.shipmax.y);
+        for (int k = 0; k < ls.stairwellNCi[0]; k++)
+            for (int b = 0; b < ls.nshiparr; b++)
+                if ((ls.shiparr[b].position - (stairwell0.position * 2 - ls.Cs[ls.stairwellCi[k]].position)).magnitude < 1e-3f)
+                    Console.WriteLine("chosen ship box " + ls.shiparr[b].name + " at " + ls.shiparr[b].position + ", by centre " + k);
+        Console.WriteLine("stairwell 0 after at " + stairwell0.position);
+        Console.WriteLine("tableA " + o.fit.tableA.position + " / pointAgl " + o.fit.pointAgl.position);
+        Console.WriteLine("tableB " + o.fit.tableB.position + " / pointBgl " + o.fit.pointBgl.position);
+    }
+
+    static void RunRunBat()
+    {
+        Scenes.BuildRunBat().gameObject.SendMessage("Go");
+        Frames.Run(1);
+        System.Threading.Thread.Sleep(500);
     }
 }

@@ -612,17 +612,17 @@ public class levelscript : MonoBehaviour
 			dists = new float[3];
 			// All three distances measure the same point against the ship's lowest, centroid and
 			// highest y, choosing which level the stairwell lines up with.
-			dists[0] = this.ydiff(this.Cs[RuntimeServices.NormalizeArrayIndex(this.Cs, this.stairwellAi[RuntimeServices.NormalizeArrayIndex(this.stairwellAi, shipelind * this.nCi + 1)])].position, this.shipmin);
+			dists[0] = this.ydiff(this.Cs[RuntimeServices.NormalizeArrayIndex(this.Cs, this.stairwellCi[RuntimeServices.NormalizeArrayIndex(this.stairwellCi, shipelind * this.nCi + 1)])].position, this.shipmin);
 			//left
-			dists[1] = this.ydiff(this.Cs[RuntimeServices.NormalizeArrayIndex(this.Cs, this.stairwellAi[RuntimeServices.NormalizeArrayIndex(this.stairwellAi, shipelind * this.nCi + 1)])].position, this.shipcm);
+			dists[1] = this.ydiff(this.Cs[RuntimeServices.NormalizeArrayIndex(this.Cs, this.stairwellCi[RuntimeServices.NormalizeArrayIndex(this.stairwellCi, shipelind * this.nCi + 1)])].position, this.shipcm);
 			//center
-			dists[2] = this.ydiff(this.Cs[RuntimeServices.NormalizeArrayIndex(this.Cs, this.stairwellAi[RuntimeServices.NormalizeArrayIndex(this.stairwellAi, shipelind * this.nCi + 1)])].position, this.shipmax);
+			dists[2] = this.ydiff(this.Cs[RuntimeServices.NormalizeArrayIndex(this.Cs, this.stairwellCi[RuntimeServices.NormalizeArrayIndex(this.stairwellCi, shipelind * this.nCi + 1)])].position, this.shipmax);
 			//right
 			int retind = inst.minarrind(dists);
 
 			// The offset is from stairwell 0's position to its chosen point, so the stairwell
 			// keeps that point at the same offset from the ship box.
-			this.stairwell[RuntimeServices.NormalizeArrayIndex(this.stairwell, shipelind)].position = this.shiparr[RuntimeServices.NormalizeArrayIndex(this.shiparr, objind)].position + (this.Cs[RuntimeServices.NormalizeArrayIndex(this.Cs, this.stairwellAi[RuntimeServices.NormalizeArrayIndex(this.stairwellAi, shipelind * this.nCi + retind)])].position - this.stairwell[RuntimeServices.NormalizeArrayIndex(this.stairwell, shipelind)].position);
+			this.stairwell[RuntimeServices.NormalizeArrayIndex(this.stairwell, shipelind)].position = this.shiparr[RuntimeServices.NormalizeArrayIndex(this.shiparr, objind)].position + (this.Cs[RuntimeServices.NormalizeArrayIndex(this.Cs, this.stairwellCi[RuntimeServices.NormalizeArrayIndex(this.stairwellCi, shipelind * this.nCi + retind)])].position - this.stairwell[RuntimeServices.NormalizeArrayIndex(this.stairwell, shipelind)].position);
 		}
 	}
 }

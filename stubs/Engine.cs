@@ -19,7 +19,7 @@ namespace UnityEngine
         /// </summary>
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            GameObject source = original is GameObject ? (GameObject)original : ((Component)original).gameObject;
+            GameObject source = ((Component)original).gameObject;
             var map = new Dictionary<object, object>();
             GameObject copy = CloneTree(source, map);
             foreach (object clone in map.Values)

@@ -2,24 +2,10 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Check;
 
 public class LevelTests
 {
-    static void Near(Vector3 expected, Vector3 actual, float tolerance = 1e-3f)
-    {
-        Assert.True((expected - actual).magnitude < tolerance, "expected " + expected + " but was " + actual);
-    }
-
-    static Vector3 Mid(Transform a, Transform b) { return (a.position + b.position) * 0.5f; }
-
-    static Level Built(int id)
-    {
-        Level L = Scenes.BuildLevel(id);
-        L.Frame();
-        L.Frame();
-        return L;
-    }
-
     [Fact]
     public void LevelGrowsTowersFromTheShipJoinedByBridgesAndPutsThePlayerOnTowerFavn4()
     {

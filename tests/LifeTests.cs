@@ -3,33 +3,13 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Check;
 
 public class LifeTests
 {
-    static void Near(Vector3 expected, Vector3 actual, float tolerance = 1e-3f)
-    {
-        Assert.True((expected - actual).magnitude < tolerance, "expected " + expected + " but was " + actual);
-    }
-
-    static void Near(Quaternion expected, Quaternion actual)
-    {
-        float dot = Math.Abs(expected.x * actual.x + expected.y * actual.y + expected.z * actual.z + expected.w * actual.w);
-        Assert.True(dot > 0.99999f, "expected " + expected + " but was " + actual);
-    }
-
     static void Same(Vector4 expected, Vector4 actual)
     {
         Assert.Equal(new[] { expected.x, expected.y, expected.z, expected.w }, new[] { actual.x, actual.y, actual.z, actual.w });
-    }
-
-    static Vector3 Mid(Transform a, Transform b) { return (a.position + b.position) * 0.5f; }
-
-    static Level Built()
-    {
-        Level L = Scenes.BuildLevel(1);
-        L.Frame();
-        L.Frame();
-        return L;
     }
 
     static string Printed(Action action)

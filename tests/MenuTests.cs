@@ -1,13 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static Check;
 
 public class MenuTests
 {
-    static void Near(Vector3 expected, Vector3 actual)
-    {
-        Assert.True((expected - actual).magnitude < 1e-3f, "expected " + expected + " but was " + actual);
-    }
-
     [Fact]
     public void HoldingTheButtonOnACardSpinsItAboutUpAndLoadsItsLevel()
     {

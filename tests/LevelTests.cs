@@ -55,6 +55,18 @@ public class LevelTests
     }
 
     [Fact]
+    public void NoExitCarriesTwoBridges()
+    {
+        for (int id = 1; id <= 40; id++)
+        {
+            levelscript2 ls = Built(id).level;
+            var ends = Enumerable.Range(1, ls.stairwellsused - 1).Select(k => ls.stairwelltp[ls.stairwellis[k]])
+                .SelectMany(t => new[] { t.crA, t.crC }).ToList();
+            Assert.Equal(ends.Count, ends.Distinct().Count());
+        }
+    }
+
+    [Fact]
     public void CrossingFadesItsMeshesAndLaysItsSplineOnTheClosedCurveThroughItsAnchors()
     {
         levelscript2 ls = Built(1).level;

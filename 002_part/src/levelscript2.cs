@@ -1613,6 +1613,8 @@ public class levelscript2 : MonoBehaviour
 
 							curly.crC = cury.Bs[cury.curAs];
 							curly.crD = cury.As[cury.curAs];
+							cury.Asused[cury.curAs] = stairwellsused;
+							curly.Asused[cryca] = stpii;
 
 							// Both counters advance only here, so crossing index crossingsused - 1
 							// always belongs to tower stairwellsused - 1.

@@ -114,7 +114,7 @@ public static class Program
         Console.WriteLine("ship levels: low " + ls.shipmin.y + ", middle " + ls.shipcm.y + ", high " + ls.shipmax.y);
         for (int k = 0; k < ls.stairwellNCi[0]; k++)
             for (int b = 0; b < ls.nshiparr; b++)
-                if ((ls.shiparr[b].position - (stairwell0.position * 2 - ls.Cs[ls.stairwellCi[k]].position)).magnitude < 1e-3f)
+                if ((ls.shiparr[b].position - ls.Cs[ls.stairwellCi[k]].position).magnitude < 1e-3f)
                     Console.WriteLine("chosen ship box " + ls.shiparr[b].name + " at " + ls.shiparr[b].position + ", by centre " + k);
         Console.WriteLine("stairwell 0 after at " + stairwell0.position);
         Console.WriteLine("tableA " + o.fit.tableA.position + " / pointAgl " + o.fit.pointAgl.position);

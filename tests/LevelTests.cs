@@ -55,6 +55,25 @@ public class LevelTests
     }
 
     [Fact]
+    public void ATowerWithAllNineteenExitsAndCentresCountsThemAll()
+    {
+        Frames.Reset();
+        Transform t = Scenes.Tower("tower", 0, 0, 0, 3);
+        var tower = (towerparams)t.GetComponent(typeof(towerparams));
+        for (int k = 4; k < 19; k++)
+        {
+            Scenes.Node(tower.CreateString03i("A", k), t, 3, k, -1);
+            Scenes.Node(tower.CreateString03i("B", k), t, 3, k, 1);
+        }
+        for (int k = 1; k < 19; k++) Scenes.Node(tower.CreateString03i("center", k), t, 0, k, 0);
+        Frames.Step();
+        Assert.Equal(19, tower.nAs);
+        Assert.Equal(19, tower.nCs);
+        // center000 at height 4, center001..018 at heights 1..18.
+        Near(new Vector3(0, (4 + 171) / 19f, 0), tower.Ccenter);
+    }
+
+    [Fact]
     public void NoExitCarriesTwoBridges()
     {
         for (int id = 1; id <= 40; id++)

@@ -48,6 +48,22 @@ public class LifeTests
     }
 
     [Fact]
+    public void FiringOnADyingAlienLetsItsFadeRunOn()
+    {
+        Level L = Built();
+        ep1299shootout gun = L.gun;
+        for (int n = 0; gun.healths[0] >= 0 && n < 100; n++) L.Frame();
+        for (int n = 0; n < 30; n++)
+        {
+            float before = gun.dyingvalue[0];
+            gun.weapB.position = gun.aliencenters[0].position;
+            gun.muzzle.Rotate(0, 0, 10);
+            Frames.Step();
+            Assert.True(gun.dyingvalue[0] > before);
+        }
+    }
+
+    [Fact]
     public void AliensWalkBetweenTheMidpointsOfTheirTowersSteps()
     {
         levelscript2 ls = Built().level;
@@ -92,6 +108,18 @@ public class LifeTests
         Frames.Run(5);
         float lowest = d.extremities.Min(e => d.somemarker.parent.InverseTransformPoint(e.position).z);
         Assert.Equal(d.floorlevel, lowest, 3);
+    }
+
+    [Fact]
+    public void DanceSkippingTheNumberAfterItsStartEndsItsFirstBeatOnTheNextPose()
+    {
+        ep632danceflamenco d = Scenes.BuildDance(-1);
+        d.dancesequenceskipped = new[] { 1, 1 };
+        Quaternion rest = d.head.rotation;
+        Printed(Frames.Step);
+        Frames.Run(((int)Mathf.Max(2, d.basetime / d.sc3dt) - 1) * Frames.dt);
+        // Pose 2's head is (30, 0, 0).
+        Near(Quaternion.AngleAxis(30, new Vector3(1, 0, 0)) * rest, d.head.rotation);
     }
 
     [Fact]

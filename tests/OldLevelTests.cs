@@ -13,15 +13,14 @@ public class OldLevelTests
         OldLevel o = Scenes.BuildOldLevel();
         levelscript ls = o.level;
         Transform s0 = ls.stairwell[0];
-        Vector3 before = s0.position;
         Vector3[] centres = Enumerable.Range(0, 3).Select(k => s0.Find("center00" + k).position).ToArray();
         Frames.Step();
         float[] levels = { ls.shipmin.y, ls.shipcm.y, ls.shipmax.y };
         int chosen = Enumerable.Range(0, 3).OrderBy(k => Math.Abs(centres[1].y - levels[k])).First();
         // Stairwell 0 has two anchor pairs and three centres: centre 2 is its own, not another piece's.
         Assert.Equal(2, chosen);
-        Vector3 offset = centres[chosen] - before;
-        Assert.Contains(ls.shiparr.Take(ls.nshiparr), b => (s0.position - b.position - offset).magnitude < 1e-3f);
+        Vector3 landed = s0.Find("center00" + chosen).position;
+        Assert.Contains(ls.shiparr.Take(ls.nshiparr), b => (landed - b.position).magnitude < 1e-3f);
         Assert.Equal(new[] { "stairwell0(Clone)", "stairwell1(Clone)" }, ls.stairwell.Skip(2).Select(t => t.name));
         Assert.All(ls.confrooms.Skip(1), t => Assert.Equal("confroom0(Clone)", t.name));
         Assert.All(ls.crossings.Skip(1), t => Assert.Equal(4, t.childCount));

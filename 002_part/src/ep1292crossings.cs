@@ -184,10 +184,10 @@ using Random = UnityEngine.Random;
         Mesh mesh = ((MeshFilter)tr.GetComponent(typeof(MeshFilter))).mesh;
         var vertices = mesh.vertices;
 
-        int tmpn=0;
+        int tmpn=i1;
         for (i = 0; i < vertices.Length; i++)
         {
-            tmpn=i+i1;
+            tmpn=i+i1+1;
             thevertices[i+i1]=vertices[i];
         }
         return tmpn;
@@ -195,7 +195,7 @@ using Random = UnityEngine.Random;
         catch (Exception e)
         {
             print("errr somehow"+i+" "+i1);
-            return 0;
+            return i1;
         }
     }
 
@@ -457,6 +457,7 @@ using Random = UnityEngine.Random;
     {
         Transform tmpA=null;
         Transform tmpB=null;
+        nAs=nAsmax;
         for (int i=0;i<nAsmax;i++)
         {
             tmpA=transform.Find(CreateString03i("A",i));
@@ -469,7 +470,6 @@ using Random = UnityEngine.Random;
             else 
             {
                 // Counting stops at the first missing index, so markers after a gap are ignored.
-                // If all nAsmax are found, nAs stays 0.
                 nAs=i;
                 break;//ifnotfound
             }
@@ -496,6 +496,7 @@ using Random = UnityEngine.Random;
         Transform tmpA=null;
         Transform tmpB=null;
         //gab*
+        nGAs=nAsmax;
         for (int i=0;i<nAsmax;i++)
         {
             tmpA=transform.Find(CreateString03i("gabA",i));
@@ -517,6 +518,7 @@ using Random = UnityEngine.Random;
     {
         Transform tmpA=null;
         Transform tmpB=null;
+        nCs=nAsmax;
         for (int i=0;i<nAsmax;i++)
         {
             tmpA=transform.Find(CreateString03i("center",i));
@@ -536,6 +538,7 @@ using Random = UnityEngine.Random;
     {
         Transform tmpA=null;
         Transform tmpB=null;
+        nCsR=nAsmax;
         for (int i=0;i<nAsmax;i++)
         {
             tmpA=transform.Find(CreateString03i("centerR",i));
@@ -784,9 +787,9 @@ using Random = UnityEngine.Random;
         // The extra slot stays zero.
         theverticesn1=new int[listcount+1];//let the last be zero
         theverticesn1[0]=0;
-        // Running vertex offsets: entry i is the last index written for mesh i-1. The loop stops
+        // Running vertex offsets: entry i is where mesh i-1's vertices end. The loop stops
         // at listcount-1, so the last listed mesh is never copied. All vertices must fit in
-        // nthevertices or the write throws, and the catch then returns 0.
+        // nthevertices or the write throws, and the catch then keeps the offset it was given.
         for (int i=1;i<listcount;i++)theverticesn1[i]=prehydravlics1(list[i-1],theverticesn1[i-1]);
 
         hABCD0=new Transform[nABCD];

@@ -68,8 +68,8 @@ public class ep1299shootout : MonoBehaviour{
           if(cossqfrompointtoline(aliencenters[i].position, weapA.position, weapB.position)
             > maxcossq){
               healths[i]-= dhealths[i];
-              // Keeps starting a new fade on every hit while health stays negative.
-              if(healths[i]<0) StartCoroutine(makedying(i));
+              // Starts the fade once, on the hit that takes health below zero.
+              if(healths[i]<0 && healths[i]+dhealths[i]>=0) StartCoroutine(makedying(i));
               // Health is read as a percentage of the bar's first x scale; health 50 with first
               // scale 2 gives 1.
               var f= (healths[i]*0.01f) * healthfirstsc[i];

@@ -107,7 +107,7 @@ public IEnumerator perform5( float k1,float k2 ,bool sharpstart) {
  float t1;
  t1 = index*1f/(spd-1);
 
-if (previoustap3-2<0) key1x = -10000;else key1x = dancesequence[previoustap];
+if (previoustap<0) key1x = -10000;else key1x = dancesequence[previoustap];
      key1y = dancesequence[previoustap2];
  nexttap4 = dancesequence[previoustap3] ;
  i1 = key1x;

@@ -127,7 +127,7 @@ public class levelscript : MonoBehaviour
 	/// <summary>
 	/// For each piece, looks up children "A000","B000","A001"... and stops at the first index where
 	/// either is missing, storing that count in arrNAi. Pairs after a gap are never found, and a
-	/// piece with all nAi pairs leaves its arrNAi entry at zero.
+	/// piece with all nAi pairs counts nAi.
 	/// </summary>
 	public void getAsBs(Transform[] arr, int[] arrAi, int[] arrNAi)
 	{
@@ -142,6 +142,7 @@ public class levelscript : MonoBehaviour
 		for (; i < arr.Length; i = checked(i + 1))
 		{
 			ii = 0;
+			arrNAi[RuntimeServices.NormalizeArrayIndex(arrNAi, i)] = this.nAi;
 			for (; ii < this.nAi; ii = checked(ii + 1))
 			{
 				A = arr[RuntimeServices.NormalizeArrayIndex(arr, i)].Find(_.CreateString03i("A", ii));
@@ -182,7 +183,7 @@ public class levelscript : MonoBehaviour
 		{
 			float di;
 			di = default(float);
-			di = (arrA[RuntimeServices.NormalizeArrayIndex(arrA, arrAi[RuntimeServices.NormalizeArrayIndex(arrAi, i)])].position - p1).magnitude;
+			di = (arrA[RuntimeServices.NormalizeArrayIndex(arrA, arrAi[RuntimeServices.NormalizeArrayIndex(arrAi, this.nAi * i1 + i)])].position - p1).magnitude;
 			if (di > d)
 			{
 				d = di;
@@ -205,7 +206,7 @@ public class levelscript : MonoBehaviour
 		for (; ip < arrNAi[RuntimeServices.NormalizeArrayIndex(arrNAi, i)]; ip = checked(ip + 1))
 		{
 			dtmp = default(float);
-			dtmp = _.distparray(c1, ip, arrA, arrAi, arrNAi);
+			dtmp = _.distparray(c1, i, arrA, arrAi, arrNAi);
 			if (dtmp > d)
 			{
 				d = dtmp;
@@ -214,7 +215,7 @@ public class levelscript : MonoBehaviour
 		ip = 0;
 		for (; ip < arrNBi[RuntimeServices.NormalizeArrayIndex(arrNBi, i)]; ip = checked(ip + 1))
 		{
-			dtmp = _.distparray(c1, ip, arrB, arrBi, arrNBi);
+			dtmp = _.distparray(c1, i, arrB, arrBi, arrNBi);
 			if (dtmp > d)
 			{
 				d = dtmp;
@@ -225,7 +226,7 @@ public class levelscript : MonoBehaviour
 
 	/// <summary>
 	/// Same scan as getAsBs but for "center000"... up to nCi children; a piece with all nCi centres
-	/// leaves its arrNCi entry at zero.
+	/// counts nCi.
 	/// </summary>
 	public void getCs(Transform[] arr, int[] arrCi, int[] arrNCi)
 	{
@@ -239,6 +240,7 @@ public class levelscript : MonoBehaviour
 		for (; i < arr.Length; i = checked(i + 1))
 		{
 			ii = 0;
+			arrNCi[RuntimeServices.NormalizeArrayIndex(arrNCi, i)] = self_.nCi;
 			for (; ii < self_.nCi; ii = checked(ii + 1))
 			{
 				center = (arr[RuntimeServices.NormalizeArrayIndex(arr, i)].Find(self_.CreateString03i("center", ii)));
@@ -620,9 +622,9 @@ public class levelscript : MonoBehaviour
 			//right
 			int retind = inst.minarrind(dists);
 
-			// The offset is from stairwell 0's position to its chosen point, so the stairwell
-			// keeps that point at the same offset from the ship box.
-			this.stairwell[RuntimeServices.NormalizeArrayIndex(this.stairwell, shipelind)].position = this.shiparr[RuntimeServices.NormalizeArrayIndex(this.shiparr, objind)].position + (this.Cs[RuntimeServices.NormalizeArrayIndex(this.Cs, this.stairwellCi[RuntimeServices.NormalizeArrayIndex(this.stairwellCi, shipelind * this.nCi + retind)])].position - this.stairwell[RuntimeServices.NormalizeArrayIndex(this.stairwell, shipelind)].position);
+			// The offset is from stairwell 0's chosen point back to its position, so that point
+			// lands on the ship box.
+			this.stairwell[RuntimeServices.NormalizeArrayIndex(this.stairwell, shipelind)].position = this.shiparr[RuntimeServices.NormalizeArrayIndex(this.shiparr, objind)].position + (this.stairwell[RuntimeServices.NormalizeArrayIndex(this.stairwell, shipelind)].position - this.Cs[RuntimeServices.NormalizeArrayIndex(this.Cs, this.stairwellCi[RuntimeServices.NormalizeArrayIndex(this.stairwellCi, shipelind * this.nCi + retind)])].position);
 		}
 	}
 }

@@ -1535,7 +1535,7 @@ public class levelscript2 : MonoBehaviour
 					// Scales the rotated bridge direction to length 2*R of the crossing, divided
 					// by the marker's world length for one local unit, so the offset is 2*R in
 					// world units whatever the sids scale. A zero-length v1 divides by zero.
-					v1 *= ldgb / ((vn1 - vna).magnitude * v1.magnitude);
+					v1 *= ldgb / ((posl1 - posl2).magnitude * v1.magnitude);
 					sidsmarkers[stairwellis[stpii]].localPosition = v1;
 					posl1 = sidsmarkers[stairwellis[stpii]].position;
 

@@ -271,6 +271,7 @@ public class towerparams : MonoBehaviour
 	{
 		Transform pointA = null;
 		Transform pointB = null;
+		nAs = nAsmax;
 		for (int i = 0; i < nAsmax; i++)
 		{
 			pointA = transform.Find(CreateString03i("A", i));
@@ -290,6 +291,7 @@ public class towerparams : MonoBehaviour
 	{
 		Transform pointA = null;
 		Transform pointB = null;
+		nGAs = nAsmax;
 		for (int i = 0; i < nAsmax; i++)
 		{
 			pointA = transform.Find(CreateString03i("gabA", i));
@@ -308,6 +310,7 @@ public class towerparams : MonoBehaviour
 	public void GetCs()
 	{
 		Transform center = null;
+		nCs = nAsmax;
 		for (int i = 0; i < nAsmax; i++)
 		{
 			center = transform.Find(CreateString03i("center", i));
@@ -324,6 +327,7 @@ public class towerparams : MonoBehaviour
 	public void GetCsR()
 	{
 		Transform centerR = null;
+		nCsR = nAsmax;
 		for (int i = 0; i < nAsmax; i++)
 		{
 			centerR = transform.Find(CreateString03i("centerR", i));

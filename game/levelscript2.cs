@@ -529,61 +529,33 @@ public class levelscript2 : MonoBehaviour
 	/// </summary>
 	public void guidingdetailnoscalecor(Transform detail1, Vector3 pointAouter, Vector3 pointBouter, Quaternion startingrotations)
 	{
-		Vector3 uvec = new Vector3();
-		uvec = (pointBouter - pointAouter);
+		Vector3 direction = guiddetvec(pointBouter - pointAouter);
 
-		uvec = guiddetvec(uvec);
-
-		pointBouter = pointAouter + uvec;
+		pointBouter = pointAouter + direction;
 
 		if ((pointAouter - pointBouter).magnitude < guidingdetaileps)
 			detail1.position = new Vector3(-10000f, -10000f, -10000f);
 		else
 		{
-			Transform pointA = null;
-			Transform pointB = null;
-			pointA = detail1.Find("pointA");
-			pointB = detail1.Find("pointB");
+			Transform pointA = detail1.Find("pointA");
 
-			float lenstd;
-			float lenrq;
+			Vector3 horizontal = direction;
+			Vector3 pitchaxis = new Vector3();
 
-			Vector3 vnb;
-			Vector3 alvec;
-			Vector3 vnbpr;
-			vnb = new Vector3();
-			alvec = new Vector3();
-			vnbpr = new Vector3();
-
-			float phix;
-			float phiy;
-			float phiz;
-
-			Vector3 vnequmi = uvec;
-			alvec = vnequmi;
-			vnbpr = vnequmi;
-
-			lenstd = (pointB.position - pointA.position).magnitude;
-			lenrq = alvec.magnitude;
-
-			vnbpr.y = 0;
-			vnb.x = alvec.z * -1;
-			vnb.y = 0;
-			vnb.z = alvec.x;
-
-			float sinx;
-			float siny;
+			horizontal.y = 0;
+			pitchaxis.x = direction.z * -1;
+			pitchaxis.y = 0;
+			pitchaxis.z = direction.x;
 
 			// Yaw in degrees from +Z toward +X. Pitch is the elevation above the horizontal plane.
-			// 57.29578 converts radians to degrees.
-			sinx = Mathf.Atan2(alvec.x, alvec.z) * 57.29578f;
-			siny = Mathf.Atan2(alvec.y, vnbpr.magnitude) * 57.29578f;
+			float yaw = Mathf.Atan2(direction.x, direction.z) * Mathf.Rad2Deg;
+			float pitch = Mathf.Atan2(direction.y, horizontal.magnitude) * Mathf.Rad2Deg;
 
 
 			detail1.rotation = startingrotations;
 
-			detail1.RotateAround(pointAouter, Vector3.up, sinx);
-			detail1.RotateAround(pointAouter, vnb, siny);
+			detail1.RotateAround(pointAouter, Vector3.up, yaw);
+			detail1.RotateAround(pointAouter, pitchaxis, pitch);
 
 			detail1.position = detail1.position + (pointAouter - pointA.position);
 		}
@@ -595,74 +567,37 @@ public class levelscript2 : MonoBehaviour
 	/// </summary>
 	public void guidingdetailnoscaleloc(Transform detail1, Vector3 pointAouter, Vector3 pointBouter, Quaternion startingrotations, Transform markerloc)
 	{
-		float llen;
-		llen = (pointAouter - pointBouter).magnitude;
-
-		if (llen < gdnsceps)
+		if ((pointAouter - pointBouter).magnitude < gdnsceps)
 			return;
 
-		Transform pointA = null;
-		Transform pointB = null;
+		Transform pointA = detail1.Find("pointA");
 
-		float lenstd;
-		float lenrq;
+		Vector3 direction = pointBouter - pointAouter;
+		Vector3 horizontal = direction;
+		Vector3 pitchaxis = new Vector3();
 
-		Vector3 vnb;
-		Vector3 alvec;
-		Vector3 vnbpr;
-		vnb = new Vector3();
-		alvec = new Vector3();
-		vnbpr = new Vector3();
+		horizontal.y = 0;
+		pitchaxis.x = direction.z * -1;
+		pitchaxis.y = 0;
+		pitchaxis.z = direction.x;
 
-		pointA = detail1.Find("pointA");
-		pointB = detail1.Find("pointB");
-
-		float phix;
-		float phiy;
-		float phiz;
-
-		Vector3 vnequmi = pointBouter - pointAouter;
-
-		alvec = vnequmi;
-		vnbpr = vnequmi;
-
-		lenstd = (pointB.position - pointA.position).magnitude;
-		lenrq = alvec.magnitude;
-
-		vnbpr.y = 0;
-		vnb.x = alvec.z * -1;
-		vnb.y = 0;
-		vnb.z = alvec.x;
-
-		float sinx;
-		float siny;
-
-		sinx = Mathf.Atan2(alvec.x, alvec.z) * 57.29578f;
-		siny = Mathf.Atan2(alvec.y, vnbpr.magnitude) * 57.29578f;
+		float yaw = Mathf.Atan2(direction.x, direction.z) * Mathf.Rad2Deg;
+		float pitch = Mathf.Atan2(direction.y, horizontal.magnitude) * Mathf.Rad2Deg;
 
 		detail1.localRotation = startingrotations;
 
-		Vector3 colocul;
-		Vector3 x;
-		Vector3 y;
-		Vector3 z;
-		colocul = new Vector3();
-		x = new Vector3();
-		y = new Vector3();
-		z = new Vector3();
-
 		markerloc.localPosition = Vector3.zero;
-		colocul = markerloc.position;
+		Vector3 origin = markerloc.position;
 
 		markerloc.localPosition = new Vector3(0, 1, 0);
-		y = markerloc.position;
+		Vector3 up = markerloc.position;
 
-		detail1.RotateAround(pointAouter, y - colocul, sinx);
+		detail1.RotateAround(pointAouter, up - origin, yaw);
 
-		markerloc.localPosition = vnb;
-		x = markerloc.position;
+		markerloc.localPosition = pitchaxis;
+		Vector3 axisend = markerloc.position;
 
-		detail1.RotateAround(pointAouter, x - colocul, siny);
+		detail1.RotateAround(pointAouter, axisend - origin, pitch);
 
 		markerloc.position = pointA.position;
 
@@ -672,8 +607,7 @@ public class levelscript2 : MonoBehaviour
 
 	/// <summary>
 	/// Puts B at distance l from A at pitch phipsiteta.y in degrees, in detfuncA's local Y-Z plane
-	/// with the same local x. 0.017453292 is pi/180. Example: l 10 and pitch 30 give dz 8.66 and dy
-	/// 5.
+	/// with the same local x. Example: l 10 and pitch 30 give dz 8.66 and dy 5.
 	/// </summary>
 	public void setdetfuncAB(Vector3 p, float l, Vector3 phipsiteta)
 	{
@@ -687,12 +621,12 @@ public class levelscript2 : MonoBehaviour
 
 		lp = detfuncB.localPosition;
 		lp.z = detfuncA.localPosition.z + 
-			   l * Mathf.Cos(0.017453292f * phipsiteta.y);
+			   l * Mathf.Cos(Mathf.Deg2Rad * phipsiteta.y);
 		detfuncB.localPosition = lp;
 
 		lp = detfuncB.localPosition;
 		lp.y = detfuncA.localPosition.y +
-			   l * Mathf.Sin(0.017453292f * phipsiteta.y);
+			   l * Mathf.Sin(Mathf.Deg2Rad * phipsiteta.y);
 		detfuncB.localPosition = lp;
 	}
 
@@ -833,53 +767,30 @@ public class levelscript2 : MonoBehaviour
 	/// </summary>
 	public void guidingdetail(Transform detail1, Vector3 pointAouter, Vector3 pointBouter, Quaternion startingrotations)
 	{
-		Transform pointA = null;
-		Transform pointB = null;
+		Transform pointA = detail1.Find("pointA");
+		Transform pointB = detail1.Find("pointB");
 
-		float lenstd;
-		float lenrq;
+		Vector3 direction = pointBouter - pointAouter;
+		Vector3 horizontal = direction;
+		Vector3 pitchaxis = new Vector3();
 
-		Vector3 vnb;
-		Vector3 alvec;
-		Vector3 vnbpr;
-		vnb = new Vector3();
-		alvec = new Vector3();
-		vnbpr = new Vector3();
+		float modellength = (pointB.position - pointA.position).magnitude;
+		float requiredlength = direction.magnitude;
 
-		pointA = detail1.Find("pointA");
-		pointB = detail1.Find("pointB");
+		horizontal.y = 0;
+		pitchaxis.x = direction.z * -1;
+		pitchaxis.y = 0;
+		pitchaxis.z = direction.x;
 
-		float phix;
-		float phiy;
-		float phiz;
-
-		Vector3 vnequmi = pointBouter - pointAouter;
-
-		alvec = vnequmi;
-		vnbpr = vnequmi;
-
-		lenstd = (pointB.position - pointA.position).magnitude;
-		lenrq = alvec.magnitude;
-
-		vnbpr.y = 0;
-		vnb.x = alvec.z * -1;
-		vnb.y = 0;
-		vnb.z = alvec.x;
-
-		float sinx;
-		float siny;
-
-		sinx = Mathf.Atan2(alvec.x, alvec.z) * 57.29578f;
-		siny = Mathf.Atan2(alvec.y, vnbpr.magnitude) * 57.29578f;
-		
-
+		float yaw = Mathf.Atan2(direction.x, direction.z) * Mathf.Rad2Deg;
+		float pitch = Mathf.Atan2(direction.y, horizontal.magnitude) * Mathf.Rad2Deg;
 
 		detail1.rotation = startingrotations;
 
-		detail1.RotateAround(pointAouter, Vector3.up, sinx);
-		detail1.RotateAround(pointAouter, vnb, siny);
+		detail1.RotateAround(pointAouter, Vector3.up, yaw);
+		detail1.RotateAround(pointAouter, pitchaxis, pitch);
 
-		detail1.localScale = detail1.localScale * (lenrq / lenstd);
+		detail1.localScale = detail1.localScale * (requiredlength / modellength);
 		detail1.position = detail1.position + (pointAouter - pointA.position);
 	}
 
@@ -892,69 +803,43 @@ public class levelscript2 : MonoBehaviour
 	/// </summary>
 	public void guidingdetaillocalcootype2(Transform spmarker, Transform detail1, Vector3 pointAouter, Vector3 pointBouter, Quaternion startingrotations)
 	{
-		Transform pointA = null;
-		Transform pointB = null;
-
-		float lenstd;
-		float lenrq;
-
-		Vector3 vnb;
-		Vector3 alvec;
-		Vector3 vnbpr;
-		vnb = new Vector3();
-		alvec = new Vector3();
-		vnbpr = new Vector3();
-
-		pointA = detail1.Find("pointA");
-		pointB = detail1.Find("pointB");
-
-		float phix;
-		float phiy;
-		float phiz;
-
-		Vector3 vnequmi;
+		Transform pointA = detail1.Find("pointA");
+		Transform pointB = detail1.Find("pointB");
 
 		spmarker.position = pointBouter;
-		Vector3 vec01;
-		vec01 = spmarker.localPosition;
+		Vector3 localB = spmarker.localPosition;
 
 		spmarker.position = pointAouter;
-		Vector3 vec03;
-		vec03 = spmarker.localPosition;
+		Vector3 localA = spmarker.localPosition;
 
-		vnequmi = vec01 - vec03;
+		Vector3 direction = localB - localA;
 
-		Vector3 vec04;
 		spmarker.position = pointA.position;
-		vec04 = spmarker.localPosition;
+		Vector3 modelA = spmarker.localPosition;
 
-		Vector3 vec05;
 		spmarker.position = pointB.position;
-		vec05 = spmarker.localPosition;
+		Vector3 modelB = spmarker.localPosition;
 
-		alvec = vnequmi;
-		vnbpr = vnequmi;
+		Vector3 horizontal = direction;
+		Vector3 pitchaxis = new Vector3();
 
-		lenstd = (vec05 - vec04).magnitude;
-		lenrq = alvec.magnitude;
+		float modellength = (modelB - modelA).magnitude;
+		float requiredlength = direction.magnitude;
 
-		vnbpr.y = 0;
-		vnb.x = alvec.z * -1;
-		vnb.y = 0;
-		vnb.z = alvec.x;
+		horizontal.y = 0;
+		pitchaxis.x = direction.z * -1;
+		pitchaxis.y = 0;
+		pitchaxis.z = direction.x;
 
-		float sinx;
-		float siny;
+		float yaw = Mathf.Atan2(direction.x, direction.z) * Mathf.Rad2Deg;
+		float pitch = Mathf.Atan2(direction.y, horizontal.magnitude) * Mathf.Rad2Deg;
 
-		sinx = Mathf.Atan2(alvec.x, alvec.z) * 57.29578f;
-		siny = Mathf.Atan2(alvec.y, vnbpr.magnitude) * 57.29578f;
-		
 		detail1.localRotation = startingrotations;
 
-		detail1.RotateAround(pointAouter, Vector3.up, sinx);
-		detail1.RotateAround(pointAouter, vnb, siny);
+		detail1.RotateAround(pointAouter, Vector3.up, yaw);
+		detail1.RotateAround(pointAouter, pitchaxis, pitch);
 
-		detail1.localScale = detail1.localScale * (lenrq / lenstd);
+		detail1.localScale = detail1.localScale * (requiredlength / modellength);
 		detail1.position = detail1.position + (pointAouter - pointA.position);
 	}
 
@@ -970,100 +855,54 @@ public class levelscript2 : MonoBehaviour
 	/// </summary>
 	public void guidingdetaillocalcootype3(Transform idcubemarkerGL, Transform detail1, Transform detail1A, Transform detail1B, Vector3 pointAouter, Vector3 pointBouter, Quaternion startingrotations)
 	{
-		float lenstd;
-		float lenrq;
-
-
-		Vector3 vnb;
-		Vector3 alvec;
-		Vector3 vnbpr;
-		vnb = new Vector3();
-		alvec = new Vector3();
-		vnbpr = new Vector3();
-
-		float phix;
-		float phiy;
-		float phiz;
-
-
-		Vector3 Csgl;
-		Vector3 vec01;
-
 		idcubemarkerGL.position = pointAouter;
-		Csgl = idcubemarkerGL.localPosition;
-
+		Vector3 localA = idcubemarkerGL.localPosition;
 
 		idcubemarkerGL.position = pointBouter;
-		vec01 = idcubemarkerGL.localPosition;
+		Vector3 localB = idcubemarkerGL.localPosition;
 
-		Vector3 vnequmi = vec01 - Csgl;
-		alvec = vnequmi;
-		vnbpr = vnequmi;
+		Vector3 direction = localB - localA;
+		Vector3 horizontal = direction;
+		Vector3 pitchaxis = new Vector3();
 
-		Vector3 vec04;
-		Vector3 vec05;
 		idcubemarkerGL.position = detail1A.position;
-		vec04 = idcubemarkerGL.localPosition;
+		Vector3 modelA = idcubemarkerGL.localPosition;
 
 		idcubemarkerGL.position = detail1B.position;
-		vec05 = idcubemarkerGL.localPosition;
+		Vector3 modelB = idcubemarkerGL.localPosition;
 
-		lenstd = (vec05 - vec04).magnitude;
-		lenrq = alvec.magnitude;
+		float modellength = (modelB - modelA).magnitude;
+		float requiredlength = direction.magnitude;
 
-		vnbpr.y = 0;
-		vnb.x = alvec.z * -1;
-		vnb.y = 0;
-		vnb.z = alvec.x;
+		horizontal.y = 0;
+		pitchaxis.x = direction.z * -1;
+		pitchaxis.y = 0;
+		pitchaxis.z = direction.x;
 
+		float yaw = Mathf.Atan2(direction.x, direction.z) * Mathf.Rad2Deg;
+		float pitch = Mathf.Atan2(direction.y, horizontal.magnitude) * Mathf.Rad2Deg;
 
-		float sinx;
-		float siny;
-
-		sinx = Mathf.Atan2(alvec.x, alvec.z) * 57.29578f;
-		siny = Mathf.Atan2(alvec.y, vnbpr.magnitude) * 57.29578f;
-		
 		detail1.localRotation = startingrotations;
 
-
-
-		Vector3 x;
-		Vector3 y;
-		Vector3 z;
-
-		Vector3 la0;
-		Vector3 la1;
-
-
 		idcubemarkerGL.localPosition = new Vector3(0, 1, 0);
-		la0 = idcubemarkerGL.position;
+		Vector3 up = idcubemarkerGL.position;
 
 		idcubemarkerGL.localPosition = Vector3.zero;
-		la1 = idcubemarkerGL.position;
+		Vector3 origin = idcubemarkerGL.position;
 
-		detail1.RotateAround(pointAouter, la0 - la1, sinx);
+		detail1.RotateAround(pointAouter, up - origin, yaw);
 
-
-		x = new Vector3();
-		y = new Vector3();
-		z = new Vector3();
-
-
-		idcubemarkerGL.localPosition = vnb;
-		y = idcubemarkerGL.position;
+		idcubemarkerGL.localPosition = pitchaxis;
+		Vector3 axisend = idcubemarkerGL.position;
 
 		idcubemarkerGL.localPosition = Vector3.zero;
-		z = idcubemarkerGL.position;
+		origin = idcubemarkerGL.position;
 
-		detail1.RotateAround(pointAouter, y - z, siny);
-
-
-
-
+		detail1.RotateAround(pointAouter, axisend - origin, pitch);
 
 		// Scales by the required length over the model's length, so the detail's A and B reach
 		// both targets. Example: model 2, target 5 gives a factor of 2.5.
-		detail1.localScale = detail1.localScale * (lenrq / lenstd);
+		detail1.localScale = detail1.localScale * (requiredlength / modellength);
 		detail1.position = detail1.position + (pointAouter - detail1A.position);
 	}
 
@@ -1805,20 +1644,14 @@ public class levelscript2 : MonoBehaviour
 			if (!allbridgesaresamemeas)
 			{
 
-				Transform pointA = null;
-				Transform pointB = null;
-				pointA = crg2det[crg2detis[ii]].Find("crg2/A001");
-				pointB = crg2det[crg2detis[ii]].Find("crg2/B001");
+				Transform pointA = crg2det[crg2detis[ii]].Find("crg2/A001");
+				Transform pointB = crg2det[crg2detis[ii]].Find("crg2/B001");
 
-				float lenstd;
-				float lenrq;
+				float modellength = (pointA.position - pointB.position).magnitude;
+				float requiredlength = fax * additionalbridgeshirota;
 
-				lenstd = (pointA.position - pointB.position).magnitude;
-				lenrq = fax * additionalbridgeshirota;
-
-				Vector3 bsc;
-				bsc = crg2det[crg2detis[ii]].localScale;
-				bsc.x = crg2det[crg2detis[ii]].localScale.x * (lenrq / lenstd);
+				Vector3 bsc = crg2det[crg2detis[ii]].localScale;
+				bsc.x = crg2det[crg2detis[ii]].localScale.x * (requiredlength / modellength);
 				crg2det[crg2detis[ii]].localScale = bsc;
 			}
 

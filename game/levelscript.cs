@@ -116,8 +116,7 @@ public class levelscript : MonoBehaviour
 		this.crossingsCi = new int[this.nAimax];
 		this.crossingsNCi = new int[this.crossings.Length];
 		this.getAsBs(this.crossings, this.crossingsAi, this.crossingsNAi);
-		levelscript self_ = this;
-		self_.makingmove();
+		this.makingmove();
 	}
 
 	public void Main()
@@ -131,11 +130,8 @@ public class levelscript : MonoBehaviour
 	/// </summary>
 	public void getAsBs(Transform[] arr, int[] arrAi, int[] arrNAi)
 	{
-		levelscript _ = this;
 		int i;
-		i = default(int);
 		int ii;
-		ii = default(int);
 		Transform A = null;
 		Transform B = null;
 		i = 0;
@@ -145,16 +141,12 @@ public class levelscript : MonoBehaviour
 			arrNAi[RuntimeServices.NormalizeArrayIndex(arrNAi, i)] = this.nAi;
 			for (; ii < this.nAi; ii = checked(ii + 1))
 			{
-				A = arr[RuntimeServices.NormalizeArrayIndex(arr, i)].Find(_.CreateString03i("A", ii));
-				B = arr[RuntimeServices.NormalizeArrayIndex(arr, i)].Find(_.CreateString03i("B", ii));
+				A = arr[RuntimeServices.NormalizeArrayIndex(arr, i)].Find(this.CreateString03i("A", ii));
+				B = arr[RuntimeServices.NormalizeArrayIndex(arr, i)].Find(this.CreateString03i("B", ii));
 				if (A != null && B != null)
 				{
-					Transform[] transformArray;
-					transformArray = this.As;
-					transformArray[RuntimeServices.NormalizeArrayIndex(transformArray, this.nAs)] = A;
-					Transform[] bs;
-					bs = this.Bs;
-					bs[RuntimeServices.NormalizeArrayIndex(bs, this.nAs)] = B;
+					this.As[RuntimeServices.NormalizeArrayIndex(this.As, this.nAs)] = A;
+					this.Bs[RuntimeServices.NormalizeArrayIndex(this.Bs, this.nAs)] = B;
 					// arrAi maps (piece, pair) to the slot in the shared As and Bs pools, e.g.
 					// piece 2 pair 3 with nAi 19 is entry 41.
 					arrAi[RuntimeServices.NormalizeArrayIndex(arrAi, this.nAi * i + ii)] = this.nAs;
@@ -176,13 +168,11 @@ public class levelscript : MonoBehaviour
 	public float distparray(Vector3 p1, int i1, Transform[] arrA, int[] arrAi, int[] arrNAi)
 	{
 		int i;
-		i = default(int);
 		float d = this.maxfl*-1f;
 		i = 0;
 		for (; i < arrNAi[RuntimeServices.NormalizeArrayIndex(arrNAi, i1)]; i = checked(i + 1))
 		{
 			float di;
-			di = default(float);
 			di = (arrA[RuntimeServices.NormalizeArrayIndex(arrA, arrAi[RuntimeServices.NormalizeArrayIndex(arrAi, this.nAi * i1 + i)])].position - p1).magnitude;
 			if (di > d)
 			{
@@ -194,19 +184,15 @@ public class levelscript : MonoBehaviour
 
 	public float calculateRadius(int i, float[] arrR, Transform[] arrA, int[] arrAi, int[] arrNAi, Transform[] arrB, int[] arrBi, int[] arrNBi, Transform[] arrC, int[] arrCi, int[] arrNCi, int cindex)
 	{
-		levelscript _ = this;
 		float d = this.maxfloat*-1f;
 		Vector3 c1;
-		c1 = default(Vector3);
 		c1 = arrC[RuntimeServices.NormalizeArrayIndex(arrC, arrCi[RuntimeServices.NormalizeArrayIndex(arrCi, cindex)])].position;
 		int ip;
-		ip = default(int);
 		ip = 0;
 		float dtmp;
 		for (; ip < arrNAi[RuntimeServices.NormalizeArrayIndex(arrNAi, i)]; ip = checked(ip + 1))
 		{
-			dtmp = default(float);
-			dtmp = _.distparray(c1, i, arrA, arrAi, arrNAi);
+			dtmp = this.distparray(c1, i, arrA, arrAi, arrNAi);
 			if (dtmp > d)
 			{
 				d = dtmp;
@@ -215,7 +201,7 @@ public class levelscript : MonoBehaviour
 		ip = 0;
 		for (; ip < arrNBi[RuntimeServices.NormalizeArrayIndex(arrNBi, i)]; ip = checked(ip + 1))
 		{
-			dtmp = _.distparray(c1, i, arrB, arrBi, arrNBi);
+			dtmp = this.distparray(c1, i, arrB, arrBi, arrNBi);
 			if (dtmp > d)
 			{
 				d = dtmp;
@@ -230,27 +216,22 @@ public class levelscript : MonoBehaviour
 	/// </summary>
 	public void getCs(Transform[] arr, int[] arrCi, int[] arrNCi)
 	{
-		levelscript self_ = this;
 		int i;
-		i = default(int);
 		int ii;
-		ii = default(int);
 		Transform center = null;
 		i = 0;
 		for (; i < arr.Length; i = checked(i + 1))
 		{
 			ii = 0;
-			arrNCi[RuntimeServices.NormalizeArrayIndex(arrNCi, i)] = self_.nCi;
-			for (; ii < self_.nCi; ii = checked(ii + 1))
+			arrNCi[RuntimeServices.NormalizeArrayIndex(arrNCi, i)] = this.nCi;
+			for (; ii < this.nCi; ii = checked(ii + 1))
 			{
-				center = (arr[RuntimeServices.NormalizeArrayIndex(arr, i)].Find(self_.CreateString03i("center", ii)));
+				center = (arr[RuntimeServices.NormalizeArrayIndex(arr, i)].Find(this.CreateString03i("center", ii)));
 				if (center != null)
 				{
-					Transform[] cs;
-					cs = self_.Cs;
-					cs[RuntimeServices.NormalizeArrayIndex(cs, self_.nCs)] = center;
-					arrCi[RuntimeServices.NormalizeArrayIndex(arrCi, self_.nCi * i + ii)] = self_.nCs;
-					self_.nCs = checked(self_.nCs + 1);
+					this.Cs[RuntimeServices.NormalizeArrayIndex(this.Cs, this.nCs)] = center;
+					arrCi[RuntimeServices.NormalizeArrayIndex(arrCi, this.nCi * i + ii)] = this.nCs;
+					this.nCs = checked(this.nCs + 1);
 				}
 				else
 				{
@@ -274,7 +255,6 @@ public class levelscript : MonoBehaviour
 	public int arrayreallen(Transform[] arr)
 	{
 		int i;
-		i = default(int);
 		i = 0;
 		int reallen = arr.Length;
 		for (; i < arr.Length; i = checked(i + 1))
@@ -295,10 +275,8 @@ public class levelscript : MonoBehaviour
 	/// </summary>
 	public void populate()
 	{
-		levelscript us = this;
 		int i;
-		i = default(int);
-		this.stairwellrl = us.arrayreallen(this.stairwell);
+		this.stairwellrl = this.arrayreallen(this.stairwell);
 		i = this.stairwellrl;
 		for (; i < this.stairwell.Length; i = checked(i + 1))
 		{
@@ -308,7 +286,7 @@ public class levelscript : MonoBehaviour
 			this.stairwell[i] = (Transform)UnityEngine.Object.Instantiate(t, t.position, t.rotation);
 			this.stairwell[i].localScale = t.localScale;
 		}
-		this.confroomsrl = us.arrayreallen(this.confrooms);
+		this.confroomsrl = this.arrayreallen(this.confrooms);
 		i = this.confroomsrl;
 		for (; i < this.confrooms.Length; i = checked(i + 1))
 		{
@@ -316,7 +294,7 @@ public class levelscript : MonoBehaviour
 			this.confrooms[i] = (Transform)UnityEngine.Object.Instantiate(t1, t1.position, t1.rotation);
 			this.confrooms[i].localScale = t1.localScale;
 		}
-		this.crossingsrl = us.arrayreallen(this.crossings);
+		this.crossingsrl = this.arrayreallen(this.crossings);
 		i = this.crossingsrl;
 		for (; i < this.crossings.Length; i = checked(i + 1))
 		{
@@ -337,13 +315,9 @@ public class levelscript : MonoBehaviour
 		Transform pointA = null;
 		Transform pointB = null;
 		float lm1;
-		lm1 = default(float);
 		float lg;
-		lg = default(float);
 		Vector3 l;
-		l = default(Vector3);
 		Vector3 lh;
-		lh = default(Vector3);
 		Vector3 axRot;
 		axRot = default(Vector3);
 		pointA = detail1.Find("pointA");
@@ -363,12 +337,9 @@ public class levelscript : MonoBehaviour
 		axRot.y = 0;
 		axRot.z = l.x;
 		float horizontaldiff;
-		horizontaldiff = default(float);
 		float verticaldiff;
-		verticaldiff = default(float);
-		// 57.29578 converts radians to degrees for RotateAround.
-		horizontaldiff = Mathf.Atan2(l.x, l.z) * 57.29578f;
-		verticaldiff = Mathf.Atan2(l.y, lh.magnitude) * 57.29578f;
+		horizontaldiff = Mathf.Atan2(l.x, l.z) * Mathf.Rad2Deg;
+		verticaldiff = Mathf.Atan2(l.y, lh.magnitude) * Mathf.Rad2Deg;
 		//turning
 		detail1.rotation = startingrotations;
 		detail1.RotateAround(pointAouter, Vector3.up, horizontaldiff);
@@ -390,30 +361,22 @@ public class levelscript : MonoBehaviour
 		Transform pointA = null;
 		Transform pointB = null;
 		float lm1;
-		lm1 = default(float);
 		float lg;
-		lg = default(float);
 		Vector3 l;
-		l = default(Vector3);
 		Vector3 lh;
-		lh = default(Vector3);
 		Vector3 axRot;
 		axRot = default(Vector3);
 		pointA = detail1.Find("pointA");
 		pointB = detail1.Find("pointB");
 		Vector3 l0;
-		l0 = default(Vector3);
 		Vector3 lbA;
-		lbA = default(Vector3);
 		//primitive
 		spmarker.position = pointBouter;
 		lbA = spmarker.localPosition;
 		spmarker.position = pointAouter;
 		l0 = spmarker.localPosition;
 		Vector3 lbB;
-		lbB = default(Vector3);
 		Vector3 lbC;
-		lbC = default(Vector3);
 		spmarker.position = pointA.position;
 		lbB = spmarker.localPosition;
 		spmarker.position = pointB.position;
@@ -431,11 +394,9 @@ public class levelscript : MonoBehaviour
 		axRot.y = 0;
 		axRot.z = l.x;
 		float horizontaldiff;
-		horizontaldiff = default(float);
 		float verticaldiff;
-		verticaldiff = default(float);
-		horizontaldiff = Mathf.Atan2(l.x, l.z) * 57.29578f;
-		verticaldiff = Mathf.Atan2(l.y, lh.magnitude) * 57.29578f;
+		horizontaldiff = Mathf.Atan2(l.x, l.z) * Mathf.Rad2Deg;
+		verticaldiff = Mathf.Atan2(l.y, lh.magnitude) * Mathf.Rad2Deg;
 		//turning
 		detail1.localRotation = startingrotations;
 		detail1.RotateAround(pointAouter, Vector3.up, horizontaldiff);
@@ -454,7 +415,6 @@ public class levelscript : MonoBehaviour
 	/// </summary>
 	public void pereprilozhit(Transform idcube, Quaternion idcubestrot, Transform idcubemarker, Transform detail, Quaternion detailstrot, Transform bodyA, Transform bodyApA, Transform bodyApB, Transform destA, Transform destB)
 	{
-		levelscript us = this;
 		Transform parentdefault = null;
 		parentdefault = bodyA.parent;
 		idcube.parent = null;
@@ -464,10 +424,10 @@ public class levelscript : MonoBehaviour
 		//vinimaem
 		//Import the idcube to detail room
 		idcube.parent = detail;
-		us.guidingdetail(detail, bodyApA.position, bodyApB.position, this.strtrot);
+		this.guidingdetail(detail, bodyApA.position, bodyApB.position, this.strtrot);
 		idcube.parent = null;
 		bodyA.parent = detail;
-		us.guidingdetaillocalcootype2(idcubemarker, detail, destA.position, destB.position, detailstrot);
+		this.guidingdetaillocalcootype2(idcubemarker, detail, destA.position, destB.position, detailstrot);
 		bodyA.parent = parentdefault;
 		idcube.parent = null;
 		detail.parent = null;
@@ -543,9 +503,7 @@ public class levelscript : MonoBehaviour
 	/// </summary>
 	public void registership()
 	{
-		levelscript _ = this;
 		int i;
-		i = default(int);
 		int j = 0;
 		this.shiparr = new Transform[this.maxshiparr];
 		i = 0;
@@ -553,16 +511,14 @@ public class levelscript : MonoBehaviour
 		{
 			string baxi = null;
 			Transform bx = null;
-			baxi = _.CreateString03i("Box", i);
+			baxi = this.CreateString03i("Box", i);
 			bx = (this.shipt.Find(baxi));
 			if (bx != null)
 			{
-				Transform[] transformArray;
-				transformArray = this.shiparr;
-				transformArray[RuntimeServices.NormalizeArrayIndex(transformArray, j)] = bx;
+				this.shiparr[RuntimeServices.NormalizeArrayIndex(this.shiparr, j)] = bx;
 				this.shipcm += bx.position;
-				this.shipmax = _.checkvsshipmax(bx.position, this.shipmax);
-				this.shipmin = _.checkvsshipmin(bx.position, this.shipmin);
+				this.shipmax = this.checkvsshipmax(bx.position, this.shipmax);
+				this.shipmin = this.checkvsshipmin(bx.position, this.shipmin);
 				j = checked(j + 1);
 			}
 		}
@@ -584,7 +540,6 @@ public class levelscript : MonoBehaviour
 		float m = this.maxfloat;
 		int iret = -1;
 		int i;
-		i = default(int);
 		i = 0;
 		for (; i < arr.Length; i = checked(i + 1))
 		{
@@ -603,7 +558,6 @@ public class levelscript : MonoBehaviour
 	/// </summary>
 	public void makingmove()
 	{
-		levelscript inst = this;
 		//choosing random object and targetshipel
 		int objind = UnityEngine.Random.Range(0, this.nshiparr);
 		int shipelind = UnityEngine.Random.Range(0, this.nswitchstates);
@@ -620,7 +574,7 @@ public class levelscript : MonoBehaviour
 			//center
 			dists[2] = this.ydiff(this.Cs[RuntimeServices.NormalizeArrayIndex(this.Cs, this.stairwellCi[RuntimeServices.NormalizeArrayIndex(this.stairwellCi, shipelind * this.nCi + 1)])].position, this.shipmax);
 			//right
-			int retind = inst.minarrind(dists);
+			int retind = this.minarrind(dists);
 
 			// The offset is from stairwell 0's chosen point back to its position, so that point
 			// lands on the ship box.

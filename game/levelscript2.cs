@@ -1092,9 +1092,7 @@ public class levelscript2 : MonoBehaviour
 		// Clearing the parent's curAs frees that slot for a later registerAs call.
 		if (tpscrgcurAsdone)
 		{
-			towerparams cryca;
-			cryca = stairwelltp[stairwellis[grono]];
-			cryca.curAs = -1;
+			stairwelltp[stairwellis[grono]].curAs = -1;
 		}
 
 		stairwell[stairwellis[stairwellsused]].parent = null;
@@ -1133,26 +1131,25 @@ public class levelscript2 : MonoBehaviour
 			stairwellgrst[stpii] += 1;
 			lgrono = stpii;
 
-				towerparams cury = null;
-				cury = stairwelltp[stairwellis[stpii]];
-				cury.curAs = -1;
+				towerparams parenttower = stairwelltp[stairwellis[stpii]];
+				parenttower.curAs = -1;
 
 				int pop; pop = 0;
 				// Tries up to maxregattemptlevel2 random parents until one gives a free slot.
 				// After all misses the ship counts as complete.
-				while ((pop < maxregattemptlevel2) && (cury.curAs == -1))
+				while ((pop < maxregattemptlevel2) && (parenttower.curAs == -1))
 				{
 					stpii = (int)RandomRange(0, stairwellsused);
-					cury = stairwelltp[stairwellis[stpii]];
-					cury.curAs = cury.registerAs();
+					parenttower = stairwelltp[stairwellis[stpii]];
+					parenttower.curAs = parenttower.registerAs();
 					// stairwellcrst counts slot numbers 0..17 and puts all failures in bin 18, so
 					// stairwellcrstmax must be at least 19.
-					if ((cury.curAs >= 0) && (cury.curAs < 18)) stairwellcrst[cury.curAs] += 1;
-					if (cury.curAs == -1) stairwellcrst[18] += 1;
+					if ((parenttower.curAs >= 0) && (parenttower.curAs < 18)) stairwellcrst[parenttower.curAs] += 1;
+					if (parenttower.curAs == -1) stairwellcrst[18] += 1;
 					pop += 1;
 				}
 
-				if (cury.curAs == -1)
+				if (parenttower.curAs == -1)
 				{
 					finalizemove3(stpii, stairwellsused, swupos, swuq, swusc, tpscrgcurAsdone);
 					shipcomplete = 1;
@@ -1162,7 +1159,7 @@ public class levelscript2 : MonoBehaviour
 				else
 				{
 					strlout = strlout + stpii + " ";
-					strlout = strlout + cury.curAs + " ";
+					strlout = strlout + parenttower.curAs + " ";
 					donewith = 1;
 					tpscrgcurAsdone = true;
 
@@ -1171,8 +1168,8 @@ public class levelscript2 : MonoBehaviour
 
 					crpA.parent = sids[stairwellis[stpii]];
 					crpB.parent = sids[stairwellis[stpii]];
-					crpA.position = cury.As[cury.curAs].position;
-					crpB.position = cury.Bs[cury.curAs].position;
+					crpA.position = parenttower.As[parenttower.curAs].position;
+					crpB.position = parenttower.Bs[parenttower.curAs].position;
 					if (donewith == 1)
 					{
 						Vector3 SA;
@@ -1190,18 +1187,16 @@ public class levelscript2 : MonoBehaviour
 					}
 
 					detail.parent = null;
-					towerparams curly = null;
-					curly = stairwelltp[stairwellis[stairwellsused]];
-					curly.thisnum = stairwellsused;
-					curly.parentnum = stpii;
-					curly.phipsiteta.x = RandomRange(minphipsiteta.x, maxphipsiteta.x);
-					curly.phipsiteta.y = RandomRange(minphipsiteta.y, maxphipsiteta.y);
-					curly.phipsiteta.z = RandomRange(minphipsiteta.z, maxphipsiteta.z);
+					towerparams newtower = stairwelltp[stairwellis[stairwellsused]];
+					newtower.thisnum = stairwellsused;
+					newtower.parentnum = stpii;
+					newtower.phipsiteta.x = RandomRange(minphipsiteta.x, maxphipsiteta.x);
+					newtower.phipsiteta.y = RandomRange(minphipsiteta.y, maxphipsiteta.y);
+					newtower.phipsiteta.z = RandomRange(minphipsiteta.z, maxphipsiteta.z);
 
-					int cryca;
-					curly.curAs = curly.registerAs();
-					cryca = curly.curAs;
-					if (cryca < 0) negativemove3 = true;
+					newtower.curAs = newtower.registerAs();
+					int newexit = newtower.curAs;
+					if (newexit < 0) negativemove3 = true;
 
 					if (negativemove3)
 					{
@@ -1222,8 +1217,8 @@ public class levelscript2 : MonoBehaviour
 					stairwell[stairwellis[stairwellsused]].parent = detail;
 					sids[stairwellis[stairwellsused]].parent = stairwell[stairwellis[stairwellsused]];
 
-					crpC.position = curly.As[cryca].position;
-					crpD.position = curly.Bs[cryca].position;
+					crpC.position = newtower.As[newexit].position;
+					crpD.position = newtower.Bs[newexit].position;
 					crpC.parent = sids[stairwellis[stairwellsused]];
 					crpD.parent = sids[stairwellis[stairwellsused]];
 					if (donewith == 1)
@@ -1241,8 +1236,8 @@ public class levelscript2 : MonoBehaviour
 
 						// Hands C and D back to the parents of the new tower's own points after
 						// levelling, so they follow that tower from here on.
-						crpC.parent = curly.As[cryca].parent;
-						crpD.parent = curly.Bs[cryca].parent;
+						crpC.parent = newtower.As[newexit].parent;
+						crpD.parent = newtower.Bs[newexit].parent;
 					}
 
 					detail.parent = null;
@@ -1315,7 +1310,7 @@ public class levelscript2 : MonoBehaviour
 
 					sids[stairwellis[stairwellsused]].parent = stairwell[stairwellis[stairwellsused]];
 
-					setdetfuncAB(detailA.position, orientl, curly.phipsiteta);
+					setdetfuncAB(detailA.position, orientl, newtower.phipsiteta);
 
 					Vector3 df1;
 					Vector3 df2;
@@ -1328,7 +1323,7 @@ public class levelscript2 : MonoBehaviour
 
 					guidingdetailnoscalecor(detail, detfuncA.position, detfuncB.position, strtrot);
 
-					detail.RotateAround(detailA.position, detailB.position - detailA.position, curly.phipsiteta.z);
+					detail.RotateAround(detailA.position, detailB.position - detailA.position, newtower.phipsiteta.z);
 
 
 					ep1292crossings tobecrossings = null;
@@ -1390,15 +1385,13 @@ public class levelscript2 : MonoBehaviour
 					// Each collision point of the new tower is tested against every placed tower
 					// except its parent. The radius is CsR[auxi] when that array covers all nCs
 					// points, otherwise the tower-wide R. The first overlap undoes the move.
-					for (int auxi = 0; auxi < curly.nCs; auxi += 1)
-						if (!(curly.nCsR < curly.nCs))
+					for (int auxi = 0; auxi < newtower.nCs; auxi += 1)
+						if (!(newtower.nCsR < newtower.nCs))
 						{
 							for (int stij = 0; stij < stairwellsused; stij += 1)
 								if (!(stpii == stij))
 								{
-									towerparams cery = null;
-									cery = stairwelltp[stairwellis[stij]];
-									negativemove3 = negativemove3 || cery.IsPwithRinside(curly.Cs[auxi].position, curly.CsR[auxi]);
+									negativemove3 = negativemove3 || stairwelltp[stairwellis[stij]].IsPwithRinside(newtower.Cs[auxi].position, newtower.CsR[auxi]);
 
 									if (negativemove3)
 									{
@@ -1412,9 +1405,7 @@ public class levelscript2 : MonoBehaviour
 							for (int stij = 0; stij < stairwellsused; stij += 1)
 								if (!(stpii == stij))
 								{
-									towerparams cery = null;
-									cery = stairwelltp[stairwellis[stij]];
-									negativemove3 = negativemove3 || cery.IsPwithRinside(curly.Cs[auxi].position, curly.R);
+									negativemove3 = negativemove3 || stairwelltp[stairwellis[stij]].IsPwithRinside(newtower.Cs[auxi].position, newtower.R);
 
 									if (negativemove3)
 									{
@@ -1447,13 +1438,13 @@ public class levelscript2 : MonoBehaviour
 							// The bridge ends are stored crossed over: the new tower's B and A
 							// become crA and crB, and the parent's B and A become crC and crD.
 							// Start reads them in that order.
-							curly.crA = curly.Bs[cryca];
-							curly.crB = curly.As[cryca];
+							newtower.crA = newtower.Bs[newexit];
+							newtower.crB = newtower.As[newexit];
 
-							curly.crC = cury.Bs[cury.curAs];
-							curly.crD = cury.As[cury.curAs];
-							cury.Asused[cury.curAs] = stairwellsused;
-							curly.Asused[cryca] = stpii;
+							newtower.crC = parenttower.Bs[parenttower.curAs];
+							newtower.crD = parenttower.As[parenttower.curAs];
+							parenttower.Asused[parenttower.curAs] = stairwellsused;
+							newtower.Asused[newexit] = stpii;
 
 							// Both counters advance only here, so crossing index crossingsused - 1
 							// always belongs to tower stairwellsused - 1.
@@ -1482,30 +1473,29 @@ public class levelscript2 : MonoBehaviour
 		shind = (int)RandomRange(0, nshiparr);
 		strlout = strlout + shind + " ";
 
-		towerparams curyku = null;
-		curyku = stairwelltp[stairwellis[stairwellsused]];
-		curyku.thisnum = stairwellsused;
-		curyku.phipsiteta.x = RandomRange(minphipsiteta.x, maxphipsiteta.x);
-		curyku.phipsiteta.y = RandomRange(minphipsiteta.y, maxphipsiteta.y);
-		curyku.phipsiteta.z = RandomRange(minphipsiteta.z, maxphipsiteta.z);
+		towerparams firsttower = stairwelltp[stairwellis[stairwellsused]];
+		firsttower.thisnum = stairwellsused;
+		firsttower.phipsiteta.x = RandomRange(minphipsiteta.x, maxphipsiteta.x);
+		firsttower.phipsiteta.y = RandomRange(minphipsiteta.y, maxphipsiteta.y);
+		firsttower.phipsiteta.z = RandomRange(minphipsiteta.z, maxphipsiteta.z);
 
 		int curcsi;
-		curcsi = curyku.FindProperCsi(shiparr[shind].position);
+		curcsi = firsttower.FindProperCsi(shiparr[shind].position);
 		// The value returned by FindProperCsi is replaced by properCsi, which the call is expected
 		// to set.
-		curcsi = curyku.properCsi;
+		curcsi = firsttower.properCsi;
 
 
 		// The tower is parented to its C point, and that point to detail at pointA, so rotating
 		// detail about pointA swings the whole tower around the ship box.
-		curyku.Cs[curcsi].parent = null;
-		stairwell[stairwellis[stairwellsused]].parent = curyku.Cs[curcsi];
+		firsttower.Cs[curcsi].parent = null;
+		stairwell[stairwellis[stairwellsused]].parent = firsttower.Cs[curcsi];
 
 		detail.position = shiparr[shind].position + (detail.position - detailA.position);
-		curyku.Cs[curcsi].position = detailA.position;
-		curyku.Cs[curcsi].parent = detail;
+		firsttower.Cs[curcsi].position = detailA.position;
+		firsttower.Cs[curcsi].parent = detail;
 
-		setdetfuncAB(detailA.position, orientl, curyku.phipsiteta);
+		setdetfuncAB(detailA.position, orientl, firsttower.phipsiteta);
 
 				Vector3 df1;
 				Vector3 df2;
@@ -1518,12 +1508,12 @@ public class levelscript2 : MonoBehaviour
 
 		guidingdetailnoscalecor(detail, detfuncA.position, detfuncB.position, strtrot);
 
-				strlout = strlout + curyku.phipsiteta.z + " ";
-		detail.RotateAround(detailA.position, detailB.position - detailA.position, curyku.phipsiteta.z);
+				strlout = strlout + firsttower.phipsiteta.z + " ";
+		detail.RotateAround(detailA.position, detailB.position - detailA.position, firsttower.phipsiteta.z);
 
 		// Reverses the parenting so the C point is a child of its tower again.
 		stairwell[stairwellis[stairwellsused]].parent = null;
-		curyku.Cs[curcsi].parent = stairwell[stairwellis[stairwellsused]];
+		firsttower.Cs[curcsi].parent = stairwell[stairwellis[stairwellsused]];
 
 		stairwellsused += 1;
 
@@ -1538,14 +1528,6 @@ public class levelscript2 : MonoBehaviour
 	}
 
 
-	/*<<<<<<<<<<<<<<<     Н А Ч А Л О  >>>>>>>>>>>>>>> */
-	/*<<<<<<<<<<<<<<<     Н А Ч А Л О  >>>>>>>>>>>>>>> */
-	/*<<<<<<<<<<<<<<<     Н А Ч А Л О  >>>>>>>>>>>>>>> */
-	/*<<<<<<<<<<<<<<<     Н А Ч А Л О  >>>>>>>>>>>>>>> */
-	/*<<<<<<<<<<<<<<<     Н А Ч А Л О  >>>>>>>>>>>>>>> */
-	/*<<<<<<<<<<<<<<<     Н А Ч А Л О  >>>>>>>>>>>>>>> */
-	/*<<<<<<<<<<<<<<<     Н А Ч А Л О  >>>>>>>>>>>>>>> */
-	/*<<<<<<<<<<<<<<<     Н А Ч А Л О  >>>>>>>>>>>>>>> */
 	public IEnumerator Start()
 	{
 		// The next level is always this level's index plus 24.
@@ -1583,8 +1565,7 @@ public class levelscript2 : MonoBehaviour
 
 
 
-		Quaternion qku;
-		qku = crg2det[0].rotation;
+		Quaternion bridgestrot = crg2det[0].rotation;
 
 		crg2detis = new int[crg2det.Length];
 		fillindexsubstitute0(crg2detis);
@@ -1619,25 +1600,22 @@ public class levelscript2 : MonoBehaviour
 				 ii < Mathf.Min(stairwellsused, crg2det.Length);
 				 ii += 1)
 		{
-			towerparams hove = null;
-			hove = stairwelltp[stairwellis[ii]];
+			towerparams tower = stairwelltp[stairwellis[ii]];
 
-			float datis;
-			datis = (hove.crA.position - hove.crB.position).magnitude;
-			float canpl;
-			canpl = (hove.crC.position - hove.crD.position).magnitude;
+			float widthAB = (tower.crA.position - tower.crB.position).magnitude;
+			float widthCD = (tower.crC.position - tower.crD.position).magnitude;
 
-			float fax;
-			if (maxmodelbridgesshirota) fax = Mathf.Max(datis, canpl);
-			else fax = Mathf.Min(datis, canpl);
+			float bridgewidth;
+			if (maxmodelbridgesshirota) bridgewidth = Mathf.Max(widthAB, widthCD);
+			else bridgewidth = Mathf.Min(widthAB, widthCD);
 
-			// Drops the parent-side end by datis*crg2detsbrosslestnicivniz, so the bridge slopes
-			// slightly down toward the parent.
+			// Drops the new tower's end by widthAB*crg2detsbrosslestnicivniz, so the bridge slopes
+			// slightly down toward that tower.
 			guidingdetail(crg2det[crg2detis[ii]],
-					 0.5f * (hove.crA.position + hove.crB.position)
-					 - new Vector3(0, datis * crg2detsbrosslestnicivniz, 0),
-					 0.5f * (hove.crC.position + hove.crD.position),
-					 qku);
+					 0.5f * (tower.crA.position + tower.crB.position)
+					 - new Vector3(0, widthAB * crg2detsbrosslestnicivniz, 0),
+					 0.5f * (tower.crC.position + tower.crD.position),
+					 bridgestrot);
 
 
 
@@ -1648,7 +1626,7 @@ public class levelscript2 : MonoBehaviour
 				Transform pointB = crg2det[crg2detis[ii]].Find("crg2/B001");
 
 				float modellength = (pointA.position - pointB.position).magnitude;
-				float requiredlength = fax * additionalbridgeshirota;
+				float requiredlength = bridgewidth * additionalbridgeshirota;
 
 				Vector3 bsc = crg2det[crg2detis[ii]].localScale;
 				bsc.x = crg2det[crg2detis[ii]].localScale.x * (requiredlength / modellength);
@@ -1656,10 +1634,10 @@ public class levelscript2 : MonoBehaviour
 			}
 
 			if (!sbrosslestnicivnizremovehydraulicslooks)
-			crossingstp[crossingsis[ii - 1]].prilozhitcrossing(hove.crA.position,
-													hove.crB.position,
-													hove.crC.position,
-													hove.crD.position);
+			crossingstp[crossingsis[ii - 1]].prilozhitcrossing(tower.crA.position,
+													tower.crB.position,
+													tower.crC.position,
+													tower.crD.position);
 		}
 
 

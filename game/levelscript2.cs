@@ -376,17 +376,16 @@ public class levelscript2 : MonoBehaviour
 
 	public bool crossPARALLELEPIPED(Vector3 A, Vector3 B, Vector3 P, Vector3 Q)
 	{
-		bool srayt2 = false;
-		srayt2 = crossPARALLELEPIPEDx(A.x, B.x, P.x, Q.x);
-		if (srayt2)
+		bool overlap = crossPARALLELEPIPEDx(A.x, B.x, P.x, Q.x);
+		if (overlap)
 		{
-			srayt2 = crossPARALLELEPIPEDx(A.y, B.y, P.y, Q.y);
+			overlap = crossPARALLELEPIPEDx(A.y, B.y, P.y, Q.y);
 		}
-		if (srayt2)
+		if (overlap)
 		{
-			srayt2 = crossPARALLELEPIPEDx(A.z, B.z, P.z, Q.z);
+			overlap = crossPARALLELEPIPEDx(A.z, B.z, P.z, Q.z);
 		}
-		return srayt2;
+		return overlap;
 	}
 
 	/// <summary>
@@ -395,27 +394,20 @@ public class levelscript2 : MonoBehaviour
 	/// </summary>
 	public bool IsInsideTheShipLoosely(int swi)
 	{
-		towerparams tobefinalized = null;
-		tobefinalized = stairwelltp[stairwellis[swi]];
+		towerparams tower = stairwelltp[stairwellis[swi]];
 
-		bool finalizewhat = false;
+		bool inside = false;
 		for (int i = 0; i < nshiparr; i += 1)
-			for (int j = 0; j < tobefinalized.nCs; j += 1)
+			for (int j = 0; j < tower.nCs; j += 1)
 			{
 				float px;
 				float py;
 				float pz;
-				px = tobefinalized.Cs[j].position.x - shiparr[i].position.x;
-				py = tobefinalized.Cs[j].position.y - shiparr[i].position.y;
-				pz = tobefinalized.Cs[j].position.z - shiparr[i].position.z;
-				bool b;
-				b = finalizewhat;
-				if (!finalizewhat)
-				{
-					b = px*px + py*py + pz*pz < ShipR * ShipR * ShipRkoef * ShipRkoef;
-				}
-				finalizewhat = b;
-				if (finalizewhat) return true;
+				px = tower.Cs[j].position.x - shiparr[i].position.x;
+				py = tower.Cs[j].position.y - shiparr[i].position.y;
+				pz = tower.Cs[j].position.z - shiparr[i].position.z;
+				inside = inside || px*px + py*py + pz*pz < ShipR * ShipR * ShipRkoef * ShipRkoef;
+				if (inside) return true;
 			}
 		return false;
 	}
@@ -430,34 +422,27 @@ public class levelscript2 : MonoBehaviour
 			return IsInsideTheShipLoosely(swi);
 		else
 		{
-			towerparams tobefinalized = null;
-			tobefinalized = stairwelltp[stairwellis[swi]];
+			towerparams tower = stairwelltp[stairwellis[swi]];
 
-			bool finalizewhat = false;
-			for (int j = 0; j < tobefinalized.nCs; j += 1)
+			bool inside = false;
+			for (int j = 0; j < tower.nCs; j += 1)
 			{
-				finalizewhat = false;
+				inside = false;
 				for (int i = 0; i < nshiparr; i += 1)
 				{
 					float px;
 					float py;
 					float pz;
-					px = tobefinalized.Cs[j].position.x - shiparr[i].position.x;
-					py = tobefinalized.Cs[j].position.y - shiparr[i].position.y;
-					pz = tobefinalized.Cs[j].position.z - shiparr[i].position.z;
-					bool b;
-					b = finalizewhat;
-					if (!finalizewhat)
-					{
-						b = px*px + py*py + pz*pz < ShipR * ShipR * ShipRkoef * ShipRkoef;
-					}
-					finalizewhat = b;
-					if (finalizewhat)
+					px = tower.Cs[j].position.x - shiparr[i].position.x;
+					py = tower.Cs[j].position.y - shiparr[i].position.y;
+					pz = tower.Cs[j].position.z - shiparr[i].position.z;
+					inside = inside || px*px + py*py + pz*pz < ShipR * ShipR * ShipRkoef * ShipRkoef;
+					if (inside)
 					{
 						break;
 					}
 				}
-				if (!finalizewhat) return false;
+				if (!inside) return false;
 			}
 			return true;
 		}
@@ -694,13 +679,12 @@ public class levelscript2 : MonoBehaviour
 		{
 			stairwell[i] = (Transform)(Instantiate(stairwell[i % stairwellrl], stairwell[i % stairwellrl].position, stairwell[i % stairwellrl].rotation));
 			stairwell[i].localScale = stairwell[i % stairwellrl].localScale;
-			towerparams dommtower = null;
-			dommtower = (towerparams)stairwell[i].GetComponent("towerparams");
+			towerparams tower = (towerparams)stairwell[i].GetComponent("towerparams");
 			stairwelltp[i] = (towerparams)stairwell[i].GetComponent("towerparams");
-			dommtower.Rkoef1 = Rkoef1;
-			dommtower.Rkoef2 = Rkoef2;
+			tower.Rkoef1 = Rkoef1;
+			tower.Rkoef2 = Rkoef2;
 
-			dommtower.RandomSequenceID = RandomSequenceID;
+			tower.RandomSequenceID = RandomSequenceID;
 		}
 
 		for (i = 0; i < stairwell.Length; i += 1)

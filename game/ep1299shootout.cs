@@ -75,9 +75,8 @@ public class ep1299shootout : MonoBehaviour{
               var f= (healths[i]*0.01f) * healthfirstsc[i];
               // Floors the bar so its x scale never reaches zero or goes negative.
               if(f<healthmin) f=healthmin;
-              var newsc=f;
               var newscv=healthind[i].localScale;
-              newscv.x=newsc;
+              newscv.x=f;
               healthind[i].localScale=newscv;
         }
       yield return new WaitForSeconds(sc3dt);
@@ -89,14 +88,10 @@ public class ep1299shootout : MonoBehaviour{
   /// to A, divides by zero.
   /// </summary>
   public float cossqfrompointtoline(Vector3 P, Vector3 A, Vector3 B){
-    var l=new Vector3(0,0,0);
-    l=B-A;
-    var sq=0.000f;
-    var P_A=new Vector3(0,0,0);
-    P_A= P-A;
+    var l=B-A;
+    var P_A= P-A;
     var PA =  P.x*l.x  +   P.y  * l.y  +  P.z*l.z -  A.x*l.x  -  A.y*l.y  -  A.z*l.z;
-    sq = PA*PA / ( (l.x*l.x+l.y*l.y+l.z*l.z)  *  (P_A.x*P_A.x+P_A.y*P_A.y+P_A.z*P_A.z) );
-    return sq;
+    return PA*PA / ( (l.x*l.x+l.y*l.y+l.z*l.z)  *  (P_A.x*P_A.x+P_A.y*P_A.y+P_A.z*P_A.z) );
   }
 
   public void Start () {

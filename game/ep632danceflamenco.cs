@@ -194,7 +194,6 @@ public partial class ep632danceflamenco : MonoBehaviour
     /// </summary>
     public void testrotate5(Vector4[] heada, Transform head, int tap1, int tap2, int tap3, float t, float k1, float k2, bool sharpstart)
     {
-        ep632danceflamenco sc = this;
         float q;
         float u;
         float v;
@@ -207,7 +206,7 @@ public partial class ep632danceflamenco : MonoBehaviour
             q = heada[tap1].y;
         u = heada[tap2].y;
         v = heada[tap3].y;
-        w = sc.spline1D(q, u, v, t, k1, k2, sharpstart);
+        w = spline1D(q, u, v, t, k1, k2, sharpstart);
         head.Rotate((float)0, w, (float)0, Space.World);
         if (tap1 < 0)
             q = (float)-10000;
@@ -215,7 +214,7 @@ public partial class ep632danceflamenco : MonoBehaviour
             q = heada[tap1].x;
         u = heada[tap2].x;
         v = heada[tap3].x;
-        w = sc.spline1D(q, u, v, t, k1, k2, sharpstart);
+        w = spline1D(q, u, v, t, k1, k2, sharpstart);
         head.Rotate(w, (float)0, (float)0, Space.World);
         if (tap1 < 0)
             q = (float)-10000;
@@ -223,7 +222,7 @@ public partial class ep632danceflamenco : MonoBehaviour
             q = heada[tap1].z;
         u = heada[tap2].z;
         v = heada[tap3].z;
-        w = sc.spline1D(q, u, v, t, k1, k2, sharpstart);
+        w = spline1D(q, u, v, t, k1, k2, sharpstart);
         head.Rotate((float)0, (float)0, w, Space.World);
     }
 
@@ -277,7 +276,6 @@ public partial class ep632danceflamenco : MonoBehaviour
     /// </summary>
     public void testrotate5back(Vector4[] heada, Transform head, int tap1, int tap2, int tap3, float t, float k1, float k2, bool sharpstart)
     {
-        ep632danceflamenco sc = this;
         float q;
         float u;
         float v;
@@ -288,7 +286,7 @@ public partial class ep632danceflamenco : MonoBehaviour
             q = heada[tap1].z;
         u = heada[tap2].z;
         v = heada[tap3].z;
-        w = sc.spline1D(q, u, v, t, k1, k2, sharpstart);
+        w = spline1D(q, u, v, t, k1, k2, sharpstart);
         head.Rotate((float)0, (float)0, w * (int)-1, Space.World);
         if (tap1 < 0)
             q = (float)-10000;
@@ -296,7 +294,7 @@ public partial class ep632danceflamenco : MonoBehaviour
             q = heada[tap1].x;
         u = heada[tap2].x;
         v = heada[tap3].x;
-        w = sc.spline1D(q, u, v, t, k1, k2, sharpstart);
+        w = spline1D(q, u, v, t, k1, k2, sharpstart);
         head.Rotate(w * (int)-1, (float)0, (float)0, Space.World);
         if (tap1 < 0)
             q = (float)-10000;
@@ -304,7 +302,7 @@ public partial class ep632danceflamenco : MonoBehaviour
             q = heada[tap1].y;
         u = heada[tap2].y;
         v = heada[tap3].y;
-        w = sc.spline1D(q, u, v, t, k1, k2, sharpstart);
+        w = spline1D(q, u, v, t, k1, k2, sharpstart);
         head.Rotate((float)0, w * (int)-1, (float)0, Space.World);
     }
 
@@ -314,7 +312,6 @@ public partial class ep632danceflamenco : MonoBehaviour
     /// </summary>
     public void testrotate5hands(Vector4[] hand2la, Transform hand2l, int tap1, int tap2, int tap3, float t, float k1, float k2, bool sharpstart)
     {
-        ep632danceflamenco sc = this;
         int q;
         float u;
         float v;
@@ -325,7 +322,7 @@ public partial class ep632danceflamenco : MonoBehaviour
             q = checked((int)hand2la[tap1].x);
         u = hand2la[tap2].x;
         v = hand2la[tap3].x;
-        w = sc.spline1D((float)q, u, v, t, k1, k2, sharpstart);
+        w = spline1D(q, u, v, t, k1, k2, sharpstart);
         hand2l.Rotate(w, (float)0, (float)0, Space.World);
         if (tap1 < 0)
             q = (int)-10000;
@@ -333,7 +330,7 @@ public partial class ep632danceflamenco : MonoBehaviour
             q = checked((int)hand2la[tap1].y);
         u = hand2la[tap2].y;
         v = hand2la[tap3].y;
-        w = sc.spline1D((float)q, u, v, t, k1, k2, sharpstart);
+        w = spline1D(q, u, v, t, k1, k2, sharpstart);
         hand2l.Rotate((float)0, w, (float)0, Space.World);
         if (tap1 < 0)
             q = (int)-10000;
@@ -341,7 +338,7 @@ public partial class ep632danceflamenco : MonoBehaviour
             q = checked((int)hand2la[tap1].z);
         u = hand2la[tap2].z;
         v = hand2la[tap3].z;
-        w = sc.spline1D((float)q, u, v, t, k1, k2, sharpstart);
+        w = spline1D(q, u, v, t, k1, k2, sharpstart);
         hand2l.Rotate((float)0, (float)0, w, Space.World);
     }
 
@@ -350,7 +347,6 @@ public partial class ep632danceflamenco : MonoBehaviour
     /// </summary>
     public void testrotate5handsback(Vector4[] hand2la, Transform hand2l, int tap1, int tap2, int tap3, float t, float k1, float k2, bool sharpstart)
     {
-        ep632danceflamenco sc = this;
         int q;
         float u;
         float v;
@@ -363,7 +359,7 @@ public partial class ep632danceflamenco : MonoBehaviour
             q = checked((int)hand2la[tap1].z);
         u = hand2la[tap2].z;
         v = hand2la[tap3].z;
-        w = sc.spline1D((float)q, u, v, t, k1, k2, sharpstart);
+        w = spline1D(q, u, v, t, k1, k2, sharpstart);
         hand2l.Rotate((float)0, (float)0, w * (int)-1, Space.World);
         if (tap1 < 0)
             q = (int)-10000;
@@ -371,7 +367,7 @@ public partial class ep632danceflamenco : MonoBehaviour
             q = checked((int)hand2la[tap1].y);
         u = hand2la[tap2].y;
         v = hand2la[tap3].y;
-        w = sc.spline1D((float)q, u, v, t, k1, k2, sharpstart);
+        w = spline1D(q, u, v, t, k1, k2, sharpstart);
         hand2l.Rotate((float)0, w * (int)-1, (float)0, Space.World);
         if (tap1 < 0)
             q = (int)-10000;
@@ -379,7 +375,7 @@ public partial class ep632danceflamenco : MonoBehaviour
             q = checked((int)hand2la[tap1].x);
         u = hand2la[tap2].x;
         v = hand2la[tap3].x;
-        w = sc.spline1D((float)q, u, v, t, k1, k2, sharpstart);
+        w = spline1D(q, u, v, t, k1, k2, sharpstart);
         hand2l.Rotate(w * (int)-1, (float)0, (float)0, Space.World);
     }
 

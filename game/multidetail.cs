@@ -31,8 +31,7 @@ public class multidetail : MonoBehaviour
         Vector3 zbodyhor = new Vector3();
         pointA = detail1.Find("pointA");
         pointB = detail1.Find("pointB");
-        float angdxz, angdy, angdgl;
-        angdxz = 0;
+        float angdy, angdgl;
         angdy = 0;
         angdgl = 0;
         // формируем основные вектора
@@ -51,7 +50,6 @@ public class multidetail : MonoBehaviour
         angdgl = Mathf.Atan2(zbody.x, zbody.z) * Mathf.Rad2Deg;
         // Pitch is the rise over the horizontal length. For zbody (0,1,1) it is 45.
         angdy = Mathf.Atan2(zbody.y, zbodyhor.magnitude) * Mathf.Rad2Deg;
-        float angdxzgl = angdgl;
         // Starting from a fixed rotation each call keeps the rotations below from piling up over
         // earlier fits.
         detail1.rotation = startingrotations;
@@ -79,8 +77,7 @@ public class multidetail : MonoBehaviour
         Vector3 zbodyhor = new Vector3();
         pointA = detail1.Find("pointA");
         pointB = detail1.Find("pointB");
-        float angdxz, angdy, angdgl;
-        angdxz = 0;
+        float angdy, angdgl;
         angdy = 0;
         angdgl = 0;
         Vector3 pointAouterlocal = new Vector3();
@@ -108,7 +105,6 @@ public class multidetail : MonoBehaviour
         xbd.z = zbody.x;
         angdgl = Mathf.Atan2(zbody.x, zbody.z) * Mathf.Rad2Deg;
         angdy = Mathf.Atan2(zbody.y, zbodyhor.magnitude) * Mathf.Rad2Deg;
-        float angdxzgl = angdgl;
         // localRotation is used here, unlike the world rotation in guidingdetail.
         detail1.localRotation = startingrotations;
         detail1.RotateAround(pointAouter, Vector3.up, angdgl);

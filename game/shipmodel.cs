@@ -12,8 +12,7 @@ public class shipmodel : MonoBehaviour
 	{
 		for (int i = 0; i < maxboxno; i++)
 		{
-			string B = null;
-			B = "Box";
+			string B = "Box";
 			// Names are padded to three digits: 7 gives "Box007", 42 gives "Box042", 150 gives
 			// "Box150". Absent boxes are skipped.
 			if (i < 100)
@@ -25,7 +24,7 @@ public class shipmodel : MonoBehaviour
 				B += "0";
 			}
 			B += i;
-			if (!(ship.Find(B) == null))
+			if (ship.Find(B) != null)
 			{
 				// Scale is multiplied, not set, so with 0.5 each run halves the current size.
 				ship.Find(B).localScale = ship.Find(B).localScale * shipmul;
